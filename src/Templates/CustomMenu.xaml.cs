@@ -164,8 +164,7 @@ namespace FollowerSkin.Templates
 
             #region HANDLE SSP Modes
 
-            // Only OnlyMyVoice and MultipleVoices switch the SSP mode from here; a click on Bypass
-            // falls through without action.
+            // Each of the three SSP items switches the SSP mode from here.
             if ((string)cp.Content == NamedStrings.OnlyMyVoice)
             {
                 SkinClass.SetSspMode(GlobalDefinitions.SspValues.OnlyMyVoice);
@@ -174,6 +173,11 @@ namespace FollowerSkin.Templates
             else if ((string)cp.Content == NamedStrings.MultipleVoices)
             {
                 SkinClass.SetSspMode(GlobalDefinitions.SspValues.MultipleVoices);
+                return;
+            }
+            else if ((string)cp.Content == NamedStrings.Bypass)
+            {
+                SkinClass.SetSspMode(GlobalDefinitions.SspValues.Bypass);
                 return;
             }
 
