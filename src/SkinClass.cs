@@ -110,10 +110,9 @@ namespace FollowerSkin
 				linearGradientBrush.EndPoint = new Point(1.0, 1.0);
 				Color color = (AppType == FollowerCore.GlobalDefinitions.AppTypes.Player) ? ((Color)ColorConverter.ConvertFromString(SkinSettings.ColorMainWinGradiantPlayerStart)) : ((Color)ColorConverter.ConvertFromString(SkinSettings.ColorMainWinGradiantVoIPStart));
 				Color color2 = (AppType == FollowerCore.GlobalDefinitions.AppTypes.Player) ? ((Color)ColorConverter.ConvertFromString(SkinSettings.ColorMainWinGradiantPlayerEnd)) : ((Color)ColorConverter.ConvertFromString(SkinSettings.ColorMainWinGradiantVoIPEnd));
-				// Stops are added out of offset order; the brush sorts them by offset, so the end
-				// colour sits near the start point.
-				linearGradientBrush.GradientStops.Add(new GradientStop(color, 1.0));
-				linearGradientBrush.GradientStops.Add(new GradientStop(color2, 0.1));
+				// The start colour sits near the start point and the end colour at the end point.
+				linearGradientBrush.GradientStops.Add(new GradientStop(color, 0.1));
+				linearGradientBrush.GradientStops.Add(new GradientStop(color2, 1.0));
 				bdr.Background = linearGradientBrush;
 				// Height and corner radius change at once, before the width animation starts.
 				mainWindow.Height = System.Convert.ToInt32(SkinSettings.IntAppHeightMax) + 1;

@@ -375,10 +375,9 @@ namespace FollowerSkin.Templates
                 mode &= ~GlobalDefinitions.OutputModeValues.Exclusive;
             }
 
-            // The off icon is shown on the first IBNR access, for any exclusive mode, and for
-            // Magic; otherwise the on icon is shown. Nothing here clears firstIbnrAccess, so the
-            // off icon stays until IbnrChanged has run once.
-            if (firstIbnrAccess || isExclusive || (mode == GlobalDefinitions.OutputModeValues.Magic))
+            // The off icon is shown for any exclusive mode and for Magic; otherwise the on icon
+            // is shown.
+            if (isExclusive || (mode == GlobalDefinitions.OutputModeValues.Magic))
             {
                 overlayButton.Image = new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/Mode-OFF.png", UriKind.RelativeOrAbsolute));
             }
@@ -543,7 +542,7 @@ namespace FollowerSkin.Templates
             typeof(OverlayButton), new UIPropertyMetadata(0, new PropertyChangedCallback(IbnrChanged)));
 
         /// <summary>
-        /// This flag is shared by all buttons, and ModeChanged reads it too.
+        /// This flag is shared by all buttons.
         /// </summary>
         private static bool firstIbnrAccess = true;
         private static int lastIbnr = -1;
