@@ -41,41 +41,41 @@ namespace FollowerSkin
 
 		public int ContractFollower(Border bdr, Image img, bool maximized)
 		{
-			double num = mainWindow.Left;
+			double beforeLeft = mainWindow.Left;
 			// Example: max 400, min 100 gives (400-100)/2 = 150, integer division, so Left moves
 			// right by 150.
-			double afterLeft = num + (System.Convert.ToInt32(SkinSettings.IntAppWidthMax) - System.Convert.ToInt32(SkinSettings.IntAppWidthMin)) / 2;
+			double afterLeft = beforeLeft + (System.Convert.ToInt32(SkinSettings.IntAppWidthMax) - System.Convert.ToInt32(SkinSettings.IntAppWidthMin)) / 2;
 			// FillBehavior.Stop releases Left after the run, so the Completed handler must write
 			// the final value or the window snaps back.
-			DoubleAnimation doubleAnimation = new DoubleAnimation
+			DoubleAnimation leftAnimation = new DoubleAnimation
 			{
 				FillBehavior = FillBehavior.Stop,
-				From = num,
+				From = beforeLeft,
 				To = afterLeft,
 				Duration = new Duration(TimeSpan.FromMilliseconds(System.Convert.ToInt32(SkinSettings.IntAppAnimationSpeedContract)))
 			};
-			Storyboard storyboard = new Storyboard();
-			storyboard.Children.Add(doubleAnimation);
-			Storyboard.SetTarget(doubleAnimation, mainWindow);
-			Storyboard.SetTargetProperty(doubleAnimation, new PropertyPath("(Left)"));
-			storyboard.Completed += delegate
+			Storyboard leftStoryboard = new Storyboard();
+			leftStoryboard.Children.Add(leftAnimation);
+			Storyboard.SetTarget(leftAnimation, mainWindow);
+			Storyboard.SetTargetProperty(leftAnimation, new PropertyPath("(Left)"));
+			leftStoryboard.Completed += delegate
 			{
 				mainWindow.Left = afterLeft;
 			};
-			storyboard.Begin();
+			leftStoryboard.Begin();
 			// This width animation keeps the default HoldEnd, so it goes on holding Width at min
 			// until the storyboard is removed.
-			DoubleAnimation doubleAnimation2 = new DoubleAnimation
+			DoubleAnimation widthAnimation = new DoubleAnimation
 			{
 				From = System.Convert.ToInt32(SkinSettings.IntAppWidthMax),
 				To = System.Convert.ToInt32(SkinSettings.IntAppWidthMin),
 				Duration = new Duration(TimeSpan.FromMilliseconds(System.Convert.ToInt32(SkinSettings.IntAppAnimationSpeedContract)))
 			};
-			Storyboard storyboard2 = new Storyboard();
-			storyboard2.Children.Add(doubleAnimation2);
-			Storyboard.SetTarget(doubleAnimation2, mainWindow);
-			Storyboard.SetTargetProperty(doubleAnimation2, new PropertyPath("(Width)"));
-			storyboard2.Completed += delegate
+			Storyboard widthStoryboard = new Storyboard();
+			widthStoryboard.Children.Add(widthAnimation);
+			Storyboard.SetTarget(widthAnimation, mainWindow);
+			Storyboard.SetTargetProperty(widthAnimation, new PropertyPath("(Width)"));
+			widthStoryboard.Completed += delegate
 			{
 				// Deferred at Background priority so the final size and border are applied after
 				// the animation pass has finished.
@@ -94,7 +94,7 @@ namespace FollowerSkin
 					}
 				});
 			};
-			storyboard2.Begin();
+			widthStoryboard.Begin();
 			// Returns the contracted height, not the height just set, which is one larger.
 			return System.Convert.ToInt32(SkinSettings.IntAppHeightMin);
 		}
@@ -103,52 +103,51 @@ namespace FollowerSkin
 		{
 			// Skips all work when already at full width, so repeated calls do not restart the
 			// animation or shift Left again.
-			if (mainWindow.Width != (double)System.Convert.ToInt32(SkinSettings.IntAppWidthMax))
+			if (mainWindow.Width != System.Convert.ToInt32(SkinSettings.IntAppWidthMax))
 			{
 				LinearGradientBrush linearGradientBrush = new LinearGradientBrush();
 				linearGradientBrush.StartPoint = new Point(0.0, 0.0);
 				linearGradientBrush.EndPoint = new Point(1.0, 1.0);
-				Color color = (AppType == FollowerCore.GlobalDefinitions.AppTypes.Player) ? ((Color)ColorConverter.ConvertFromString(SkinSettings.ColorMainWinGradiantPlayerStart)) : ((Color)ColorConverter.ConvertFromString(SkinSettings.ColorMainWinGradiantVoIPStart));
-				Color color2 = (AppType == FollowerCore.GlobalDefinitions.AppTypes.Player) ? ((Color)ColorConverter.ConvertFromString(SkinSettings.ColorMainWinGradiantPlayerEnd)) : ((Color)ColorConverter.ConvertFromString(SkinSettings.ColorMainWinGradiantVoIPEnd));
+				Color startColor = (AppType == FollowerCore.GlobalDefinitions.AppTypes.Player) ? ((Color)ColorConverter.ConvertFromString(SkinSettings.ColorMainWinGradiantPlayerStart)) : ((Color)ColorConverter.ConvertFromString(SkinSettings.ColorMainWinGradiantVoIPStart));
+				Color endColor = (AppType == FollowerCore.GlobalDefinitions.AppTypes.Player) ? ((Color)ColorConverter.ConvertFromString(SkinSettings.ColorMainWinGradiantPlayerEnd)) : ((Color)ColorConverter.ConvertFromString(SkinSettings.ColorMainWinGradiantVoIPEnd));
 				// The start colour sits near the start point and the end colour at the end point.
-				linearGradientBrush.GradientStops.Add(new GradientStop(color, 0.1));
-				linearGradientBrush.GradientStops.Add(new GradientStop(color2, 1.0));
+				linearGradientBrush.GradientStops.Add(new GradientStop(startColor, 0.1));
+				linearGradientBrush.GradientStops.Add(new GradientStop(endColor, 1.0));
 				bdr.Background = linearGradientBrush;
 				// Height and corner radius change at once, before the width animation starts.
 				mainWindow.Height = System.Convert.ToInt32(SkinSettings.IntAppHeightMax) + 1;
 				bdr.CornerRadius = new CornerRadius(System.Convert.ToInt32(SkinSettings.IntAppCornerRadiusMax));
-				double num = mainWindow.Left;
+				double beforeLeft = mainWindow.Left;
 				// Mirror of the contract step: Left moves left by half the width change so the
 				// centre stays put.
-				double afterLeft = num - (System.Convert.ToInt32(SkinSettings.IntAppWidthMax) - System.Convert.ToInt32(SkinSettings.IntAppWidthMin)) / 2;
-				DoubleAnimation doubleAnimation = new DoubleAnimation
+				double afterLeft = beforeLeft - (System.Convert.ToInt32(SkinSettings.IntAppWidthMax) - System.Convert.ToInt32(SkinSettings.IntAppWidthMin)) / 2;
+				DoubleAnimation leftAnimation = new DoubleAnimation
 				{
 					FillBehavior = FillBehavior.Stop,
-					From = num,
+					From = beforeLeft,
 					To = afterLeft,
 					Duration = new Duration(TimeSpan.FromMilliseconds(System.Convert.ToInt32(SkinSettings.IntAppAnimationSpeedExpand)))
 				};
-				Storyboard storyboard = new Storyboard();
-				storyboard.Children.Add(doubleAnimation);
-				Storyboard.SetTarget(doubleAnimation, mainWindow);
-				Storyboard.SetTargetProperty(doubleAnimation, new PropertyPath("(Left)"));
-				storyboard.Completed += delegate
+				Storyboard leftStoryboard = new Storyboard();
+				leftStoryboard.Children.Add(leftAnimation);
+				Storyboard.SetTarget(leftAnimation, mainWindow);
+				Storyboard.SetTargetProperty(leftAnimation, new PropertyPath("(Left)"));
+				leftStoryboard.Completed += delegate
 				{
 					mainWindow.Left = afterLeft;
 				};
-				storyboard.Begin();
-				DoubleAnimation doubleAnimation2 = new DoubleAnimation
+				leftStoryboard.Begin();
+				DoubleAnimation widthAnimation = new DoubleAnimation
 				{
 					From = System.Convert.ToInt32(SkinSettings.IntAppWidthMin),
 					To = System.Convert.ToInt32(SkinSettings.IntAppWidthMax),
 					Duration = new Duration(TimeSpan.FromMilliseconds(System.Convert.ToInt32(SkinSettings.IntAppAnimationSpeedExpand)))
 				};
-				Storyboard storyboard2 = new Storyboard();
-				storyboard2.Children.Add(doubleAnimation2);
-				Storyboard.SetTarget(doubleAnimation2, mainWindow);
-				Storyboard.SetTargetProperty(doubleAnimation2, new PropertyPath("(Width)"));
-				Storyboard storyboard3 = storyboard2;
-				storyboard3.Completed += new EventHandler(delegate
+				Storyboard widthStoryboard = new Storyboard();
+				widthStoryboard.Children.Add(widthAnimation);
+				Storyboard.SetTarget(widthAnimation, mainWindow);
+				Storyboard.SetTargetProperty(widthAnimation, new PropertyPath("(Width)"));
+				widthStoryboard.Completed += delegate
 				{
 					// Sets Width to the final value explicitly, but the animation holding Width
 					// takes precedence over this local value.
@@ -157,8 +156,8 @@ namespace FollowerSkin
 					{
 						AnimationCompleted(expand: true);
 					}
-				});
-				storyboard2.Begin();
+				};
+				widthStoryboard.Begin();
 			}
 			// Returns the expanded height even when no expansion ran.
 			return System.Convert.ToInt32(SkinSettings.IntAppHeightMax);
