@@ -16,11 +16,11 @@ namespace FollowerSkin.Templates
 
 		public void SetControlIbnr()
 		{
-			// Stays -1 if the read leaves it unchanged, which has bit 0x100 set and so shows On.
-			int num = -1;
-			RegistryUtils.ReadInt32(RegistryHive.LocalMachine, GlobalDefinitions.AppSyncKey, "IbnrStatus", ref num);
-			// Only bit 0x100 of the stored value is tested; other bits are ignored.
-			if ((num & 0x100) == 256)
+			// Stays -1 if the read leaves it unchanged, which has the Active bit set and so shows On.
+			int ibnr = -1;
+			RegistryUtils.ReadInt32(RegistryHive.LocalMachine, GlobalDefinitions.AppSyncKey, "IbnrStatus", ref ibnr);
+			// Only the Active bit of the stored value is tested; other bits are ignored.
+			if ((ibnr & (int)GlobalDefinitions.IbnrValues.Active) == (int)GlobalDefinitions.IbnrValues.Active)
 			{
 				radioIbnrOn.IsChecked = true;
 			}

@@ -16,12 +16,12 @@ namespace FollowerSkin.Templates
 
 		public void SetControlSsp()
 		{
-			int num = -1;
-			RegistryUtils.ReadInt32(RegistryHive.LocalMachine, GlobalDefinitions.AppSyncKey, "SspStatus", ref num);
-			// Clears bit 0x40000000 (mask is ~0x40000000) before matching, so that flag does not
-			// affect which mode is shown.
-			num &= -1073741825;
-			switch ((GlobalDefinitions.SspValues)num)
+			int ssp = -1;
+			RegistryUtils.ReadInt32(RegistryHive.LocalMachine, GlobalDefinitions.AppSyncKey, "SspStatus", ref ssp);
+			// Clears the Exclusive bit before matching, so that flag does not affect which mode is
+			// shown.
+			ssp &= ~(int)GlobalDefinitions.SspValues.Exclusive;
+			switch ((GlobalDefinitions.SspValues)ssp)
 			{
 			// Any value other than Multiple or None, including an unread -1, shows the voice
 			// option.
