@@ -85,15 +85,15 @@ namespace FollowerSkin.Templates
             // Loaded no longer sees the key.
             if ((string)cp.Content == "IbnrThisCall")
             {
-                int mode3 = -1;
-                RegistryUtils.ReadInt32(RegistryHive.LocalMachine, GlobalDefinitions.AppSyncKey, "IbnrStatus", ref mode3);
+                int ibnr = -1;
+                RegistryUtils.ReadInt32(RegistryHive.LocalMachine, GlobalDefinitions.AppSyncKey, "IbnrStatus", ref ibnr);
 
-                ContentPresenter cp2 = FindChild<ContentPresenter>(sender as DependencyObject, "cpMenuIcon");
+                ContentPresenter cpIcon = FindChild<ContentPresenter>(sender as DependencyObject, "cpMenuIcon");
 
                 // This tests the TemporaryActive bit alone; other bits in IbnrStatus do not affect
                 // the result.
-                bool temporaryActive = ((mode3 & (int)GlobalDefinitions.IbnrValues.TemporaryActive) == (int)GlobalDefinitions.IbnrValues.TemporaryActive);
-                (cp2.Content as Image).Source = temporaryActive ? new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-ON.png", UriKind.RelativeOrAbsolute)) :
+                bool temporaryActive = ((ibnr & (int)GlobalDefinitions.IbnrValues.TemporaryActive) == (int)GlobalDefinitions.IbnrValues.TemporaryActive);
+                (cpIcon.Content as Image).Source = temporaryActive ? new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-ON.png", UriKind.RelativeOrAbsolute)) :
                                                                   new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-OFF.png", UriKind.RelativeOrAbsolute));
                 cp.Content = temporaryActive ? NamedStrings.ThisCallIbnrDisable : NamedStrings.ThisCallIbnrEnable;
 
@@ -111,16 +111,16 @@ namespace FollowerSkin.Templates
 
             if ((string)cp.Content == "IbnrAlways")
             {
-                int mode2 = -1;
-                RegistryUtils.ReadInt32(RegistryHive.LocalMachine, GlobalDefinitions.AppSyncKey, "IbnrStatus", ref mode2);
+                int ibnr = -1;
+                RegistryUtils.ReadInt32(RegistryHive.LocalMachine, GlobalDefinitions.AppSyncKey, "IbnrStatus", ref ibnr);
 
-                ContentPresenter cp2 = FindChild<ContentPresenter>(sender as DependencyObject, "cpMenuIcon");
+                ContentPresenter cpIcon = FindChild<ContentPresenter>(sender as DependencyObject, "cpMenuIcon");
 
                 // The Active bit alone decides this item, independently of TemporaryActive.
-                bool mainOverlayButtonOn = ((mode2 & (int)GlobalDefinitions.IbnrValues.Active) == (int)GlobalDefinitions.IbnrValues.Active);
-                (cp2.Content as Image).Source = mainOverlayButtonOn ? new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-ON.png", UriKind.RelativeOrAbsolute)) :
+                bool active = ((ibnr & (int)GlobalDefinitions.IbnrValues.Active) == (int)GlobalDefinitions.IbnrValues.Active);
+                (cpIcon.Content as Image).Source = active ? new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-ON.png", UriKind.RelativeOrAbsolute)) :
                                                                       new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-OFF.png", UriKind.RelativeOrAbsolute));
-                cp.Content = mainOverlayButtonOn ? NamedStrings.AlwaysDisableIbnr : NamedStrings.AlwaysEnableIbnr;
+                cp.Content = active ? NamedStrings.AlwaysDisableIbnr : NamedStrings.AlwaysEnableIbnr;
 
                 image.Visibility = Visibility.Hidden;
                 cp.Margin = new Thickness(17, 0, 36, 0);
@@ -193,8 +193,8 @@ namespace FollowerSkin.Templates
                 SkinClass.SetIbnrMode(GlobalDefinitions.IbnrValues.TemporaryBackToNormal, false, true);
                 cp.Content = NamedStrings.ThisCallIbnrEnable;
 
-                ContentPresenter cp2 = FindChild<ContentPresenter>(sender as DependencyObject, "cpMenuIcon");
-                (cp2.Content as Image).Source = new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-OFF.png", UriKind.RelativeOrAbsolute));
+                ContentPresenter cpIcon = FindChild<ContentPresenter>(sender as DependencyObject, "cpMenuIcon");
+                (cpIcon.Content as Image).Source = new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-OFF.png", UriKind.RelativeOrAbsolute));
                 return;
             }
             else if ((string)cp.Content == NamedStrings.ThisCallIbnrEnable)
@@ -202,8 +202,8 @@ namespace FollowerSkin.Templates
                 SkinClass.SetIbnrMode(GlobalDefinitions.IbnrValues.TemporaryActive, false, true);
                 cp.Content = NamedStrings.ThisCallIbnrDisable;
 
-                ContentPresenter cp2 = FindChild<ContentPresenter>(sender as DependencyObject, "cpMenuIcon");
-                (cp2.Content as Image).Source = new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-ON.png", UriKind.RelativeOrAbsolute));
+                ContentPresenter cpIcon = FindChild<ContentPresenter>(sender as DependencyObject, "cpMenuIcon");
+                (cpIcon.Content as Image).Source = new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-ON.png", UriKind.RelativeOrAbsolute));
                 return;
             }
 
@@ -218,8 +218,8 @@ namespace FollowerSkin.Templates
                 SkinClass.SetIbnrMode(GlobalDefinitions.IbnrValues.Inactive, false, true);
                 cp.Content = NamedStrings.AlwaysEnableIbnr;
 
-                ContentPresenter cp2 = FindChild<ContentPresenter>(sender as DependencyObject, "cpMenuIcon");
-                (cp2.Content as Image).Source = new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-OFF.png", UriKind.RelativeOrAbsolute));
+                ContentPresenter cpIcon = FindChild<ContentPresenter>(sender as DependencyObject, "cpMenuIcon");
+                (cpIcon.Content as Image).Source = new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-OFF.png", UriKind.RelativeOrAbsolute));
                 return;
             }
             else if ((string)cp.Content == NamedStrings.AlwaysEnableIbnr)
@@ -227,8 +227,8 @@ namespace FollowerSkin.Templates
                 SkinClass.SetIbnrMode(GlobalDefinitions.IbnrValues.Active, false, true);
                 cp.Content = NamedStrings.AlwaysDisableIbnr;
 
-                ContentPresenter cp2 = FindChild<ContentPresenter>(sender as DependencyObject, "cpMenuIcon");
-                (cp2.Content as Image).Source = new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-ON.png", UriKind.RelativeOrAbsolute));
+                ContentPresenter cpIcon = FindChild<ContentPresenter>(sender as DependencyObject, "cpMenuIcon");
+                (cpIcon.Content as Image).Source = new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-ON.png", UriKind.RelativeOrAbsolute));
                 return;
             }
 
@@ -368,7 +368,7 @@ namespace FollowerSkin.Templates
             }
             // Magic is compared as a whole value and is never treated as exclusive, even if it
             // shares bits with the Exclusive flag.
-            GlobalDefinitions.OutputModeValues mode = (GlobalDefinitions.OutputModeValues)((OverlayButton)sender).Mode;
+            GlobalDefinitions.OutputModeValues mode = (GlobalDefinitions.OutputModeValues)overlayButton.Mode;
             bool isExclusive = (mode != GlobalDefinitions.OutputModeValues.Magic) && ((mode & GlobalDefinitions.OutputModeValues.Exclusive) == GlobalDefinitions.OutputModeValues.Exclusive);
             if (isExclusive)
             {
@@ -429,7 +429,7 @@ namespace FollowerSkin.Templates
             }
             // The Ssp value has the same layout as Mode: Magic is excluded from the exclusive
             // test, and the Exclusive bit is stripped before comparing.
-            GlobalDefinitions.SspValues mode = (GlobalDefinitions.SspValues)((OverlayButton)sender).Ssp;
+            GlobalDefinitions.SspValues mode = (GlobalDefinitions.SspValues)overlayButton.Ssp;
             bool isExclusive = (mode != GlobalDefinitions.SspValues.Magic) && ((mode & GlobalDefinitions.SspValues.Exclusive) == GlobalDefinitions.SspValues.Exclusive);
             if (isExclusive)
             {
@@ -553,7 +553,7 @@ namespace FollowerSkin.Templates
             {
                 return;
             }
-            GlobalDefinitions.IbnrValues mode = (GlobalDefinitions.IbnrValues)((OverlayButton)sender).Ibnr;
+            GlobalDefinitions.IbnrValues mode = (GlobalDefinitions.IbnrValues)overlayButton.Ibnr;
             bool isExclusive = (mode != GlobalDefinitions.IbnrValues.Magic) && ((mode & GlobalDefinitions.IbnrValues.Exclusive) == GlobalDefinitions.IbnrValues.Exclusive);
             if (isExclusive)
             {
