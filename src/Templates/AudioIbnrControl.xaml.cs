@@ -16,7 +16,8 @@ namespace FollowerSkin.Templates
 
 		public void SetControlIbnr()
 		{
-			// Stays -1 if the read leaves it unchanged, which has the Active bit set and so shows On.
+			// Stays -1 if the read leaves it unchanged, which has the Active bit set and so shows
+			// On.
 			int ibnr = -1;
 			RegistryUtils.ReadInt32(RegistryHive.LocalMachine, GlobalDefinitions.AppSyncKey, "IbnrStatus", ref ibnr);
 			// Only the Active bit of the stored value is tested; other bits are ignored.

@@ -94,7 +94,7 @@ namespace FollowerSkin.Templates
                 // the result.
                 bool temporaryActive = ((ibnr & (int)GlobalDefinitions.IbnrValues.TemporaryActive) == (int)GlobalDefinitions.IbnrValues.TemporaryActive);
                 (cpIcon.Content as Image).Source = temporaryActive ? new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-ON.png", UriKind.RelativeOrAbsolute)) :
-                                                                  new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-OFF.png", UriKind.RelativeOrAbsolute));
+                                                                     new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-OFF.png", UriKind.RelativeOrAbsolute));
                 cp.Content = temporaryActive ? NamedStrings.ThisCallIbnrDisable : NamedStrings.ThisCallIbnrEnable;
 
                 // IBNR items show an icon instead of the check mark, so the check image is hidden.
@@ -119,7 +119,7 @@ namespace FollowerSkin.Templates
                 // The Active bit alone decides this item, independently of TemporaryActive.
                 bool active = ((ibnr & (int)GlobalDefinitions.IbnrValues.Active) == (int)GlobalDefinitions.IbnrValues.Active);
                 (cpIcon.Content as Image).Source = active ? new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-ON.png", UriKind.RelativeOrAbsolute)) :
-                                                                      new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-OFF.png", UriKind.RelativeOrAbsolute));
+                                                            new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-OFF.png", UriKind.RelativeOrAbsolute));
                 cp.Content = active ? NamedStrings.AlwaysDisableIbnr : NamedStrings.AlwaysEnableIbnr;
 
                 image.Visibility = Visibility.Hidden;
